@@ -1,0 +1,32 @@
+using VALRELIO.Workflow.Process;
+using VALRELIO.Workflow.TaskEngines;
+using VALRELIO.Workflow.TaskEngines.Actions;
+using VALRELIO.Workflow.ProcessRunTimeEngines;
+using VALRELIO.Workflow.ProcessInstances;
+
+namespace VALRELIO.Workflow.ProcessRunTimeEngines.Actions
+{
+    public class PauseProcessQueryAction : ProcessAction
+    {
+        protected override void DoExecute()
+        {
+            //查看流程是否是on状态
+            this.RootProcessInstance.Task.CheckActive();
+
+            this.RootProcessInstance.Signal("pauseTrigger");
+
+            //如果需要等待暂停事件，则不再执行下面的处理：释放token，运行结束时间监听器和流程实例
+            if (this.HaveAdvance)
+                return;
+
+            this.RootProcessInstance.Task.Pause(this.Executor, null, false);
+
+            this.RootProcessInstance.ReallyComplete(null);
+        }
+
+        protected override string DoGetName()
+        {
+            return "pauseQuery";
+        }
+    }
+}

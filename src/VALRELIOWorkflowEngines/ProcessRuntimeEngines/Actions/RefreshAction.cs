@@ -1,0 +1,20 @@
+using VALRELIO.Workflow.TaskEngines.Actions;
+using VALRELIO.Workflow.ProcessInstances;
+
+namespace VALRELIO.Workflow.ProcessRunTimeEngines.Actions
+{
+    public class RefreshAction : ProcessTaskAction
+    {
+        protected override string DoGetName()
+        {
+            return "refresh";
+        }
+
+        protected override void DoExecute()
+        {
+            ProcessInstance instance = RootProcessInstance;
+            instance.Signal(this.Name);
+            _afterSignal = false;
+        }
+    }
+}
