@@ -225,14 +225,16 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
 
         public override TaskControl AbortQuery(Task task)
         {
-            AbortProcessQueryAction action = new AbortProcessQueryAction();
+            AbortQueryAction action = new AbortQueryAction();
+            action.Task = task;
             TaskControl result = DoQueryAction(action);
             return result;
         }
 
         public override void Abort(Task task, TaskControl taskControl)
         {
-            AbortProcessAction action = new AbortProcessAction();
+            AbortAction action = new AbortAction();
+            action.Task = task;
             action.TaskControl = taskControl;
             DoAction(action);
         }
