@@ -156,6 +156,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         {
             SignalQueryAction action = new SignalQueryAction();
             action.Task = task;
+            action.Signal = signal;
 
             TaskControl result = DoQueryAction(action);
 
@@ -166,6 +167,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         {
             SignalAction action = new SignalAction();
             action.Task = task;
+            action.Signal = signal;
             action.TaskControl = taskControl;
 
             DoAction(action);
