@@ -95,7 +95,7 @@ namespace VALRELIO.Workflow.ProcessInstances
         /// <summary>
         /// 为每个节点打开单元，其任务是根任务的子任务；没有活动的单元时流程结束：根任务结束，流程实例完成
         /// </summary>
-        public void Open(List<Node> nodes, UnitInstance previous)
+        internal void Open(List<Node> nodes, UnitInstance previous)
         {
             foreach (Node node in nodes)
             {
