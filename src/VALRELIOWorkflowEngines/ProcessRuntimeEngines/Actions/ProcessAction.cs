@@ -63,7 +63,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines.Actions
         {
             get
             {
-                return this.ProcessRunTimeEngine as ITaskRunTimeEngine;
+                return this.ProcessRunTimeEngine;
             }
         }
 
