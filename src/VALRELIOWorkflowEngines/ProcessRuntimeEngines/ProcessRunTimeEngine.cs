@@ -79,9 +79,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         {
             StartProcessQueryAction action = new StartProcessQueryAction();
 
-            TaskControl result = DoQueryAction(action);
-
-            return result;
+            return DoQueryAction(action);
         }
 
         /// <summary>
@@ -109,8 +107,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         public virtual TaskControl AbortProcessQuery()
         {
             AbortProcessQueryAction action = new AbortProcessQueryAction();
-            TaskControl result = DoQueryAction(action);
-            return result;
+            return DoQueryAction(action);
         }
 
         public virtual Task AbortProcess(TaskControl control)
@@ -124,8 +121,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         public virtual TaskControl PauseProcessQuery()
         {
             PauseProcessQueryAction action = new PauseProcessQueryAction();
-            TaskControl result = DoQueryAction(action);
-            return result;
+            return DoQueryAction(action);
         }
 
         public virtual Task PauseProcess(TaskControl control)
@@ -139,8 +135,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         public virtual TaskControl PlayProcessQuery()
         {
             PlayProcessQueryAction action = new PlayProcessQueryAction();
-            TaskControl result = DoQueryAction(action);
-            return result;
+            return DoQueryAction(action);
         }
 
         public virtual Task PlayProcess(TaskControl control)
@@ -158,9 +153,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
             action.Task = task;
             action.Signal = signal;
 
-            TaskControl result = DoQueryAction(action);
-
-            return result;
+            return DoQueryAction(action);
         }
 
         public override void Signal(Task task, string signal, TaskControl taskControl)
@@ -177,8 +170,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         {
             AdvanceQueryAction action = new AdvanceQueryAction();
             action.Task = task;
-            TaskControl result = DoQueryAction(action);
-            return result;
+            return DoQueryAction(action);
         }
 
         public override void Advance(Task task, TaskControl taskControl)
@@ -193,8 +185,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         {
             BackQueryAction action = new BackQueryAction();
             action.Task = task;
-            TaskControl result = DoQueryAction(action);
-            return result;
+            return DoQueryAction(action);
         }
 
         public override void Back(Task task, TaskControl taskControl)
@@ -211,9 +202,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
             TransQueryAction action = new TransQueryAction();
             action.Task = task;
 
-            TaskControl result = DoQueryAction(action);
-
-            return result;
+            return DoQueryAction(action);
         }
 
         public override void Trans(Task task, TaskControl taskControl)
@@ -229,8 +218,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines
         {
             AbortQueryAction action = new AbortQueryAction();
             action.Task = task;
-            TaskControl result = DoQueryAction(action);
-            return result;
+            return DoQueryAction(action);
         }
 
         public override void Abort(Task task, TaskControl taskControl)

@@ -21,9 +21,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines.Actions
             //执行play前的way当前task
             Task task = this.Context.Get<Task>("currentTask", true);
             bool pause = task.Active;
-            ProcessInstance instance = this.RootProcessInstance;
-
-            instance.Signal(this.DoGetName());
+            this.RootProcessInstance.Signal(this.DoGetName());
             _afterSignal = false;
 
             //如果pause前后，本task都是active状态，则停顿一下

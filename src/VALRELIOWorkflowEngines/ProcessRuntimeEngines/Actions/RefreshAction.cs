@@ -12,8 +12,7 @@ namespace VALRELIO.Workflow.ProcessRunTimeEngines.Actions
 
         protected override void DoExecute()
         {
-            ProcessInstance instance = RootProcessInstance;
-            instance.Signal(this.Name);
+            RootProcessInstance.Signal(this.Name);
             _afterSignal = false;
         }
     }
