@@ -2,7 +2,6 @@ using VALRELIO.Workflow.Process;
 using VALRELIO.Workflow.TaskEngines;
 using VALRELIO.Workflow.TaskEngines.Actions;
 using VALRELIO.Workflow.ProcessRunTimeEngines;
-using VALRELIO.Workflow.ProcessInstances;
 using VALRELIO.Workflow.Tasks;
 using VALRELIO.Workflow.Process.Routers;
 

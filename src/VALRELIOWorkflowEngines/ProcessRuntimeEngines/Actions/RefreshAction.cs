@@ -1,5 +1,4 @@
 using VALRELIO.Workflow.TaskEngines.Actions;
-using VALRELIO.Workflow.ProcessInstances;
 
 namespace VALRELIO.Workflow.ProcessRunTimeEngines.Actions
 {
